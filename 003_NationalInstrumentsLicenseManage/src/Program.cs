@@ -131,7 +131,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
                 options |= MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading;
             }
             messageBoxAdapter.Show(Localizer.GetString("LicenseManager.InternalExceptionMessage"),
-                Localizer.GetString("Global_IxridexFullName"), MessageBoxButtons.OK, MessageBoxIcon.Warning,
+                Localizer.GetString("Global.IXRIDEXFullName"), MessageBoxButtons.OK, MessageBoxIcon.Warning,
                 MessageBoxDefaultButton.Button1, options);
         }
 

@@ -1,6 +1,5 @@
 using NationalInstruments.LicenseManagement.Activation;
 using NationalInstruments.LicenseManagement.Engine.Common;
-using NationalInstruments.LicenseManagement.Resources;
 using NationalInstruments.LicenseManagement.UI.Common;
 
 namespace NationalInstruments.LicenseManagement.UI.Common

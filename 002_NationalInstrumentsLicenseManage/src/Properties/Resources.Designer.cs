@@ -485,5 +485,15 @@ namespace NationalInstruments.LicenseManagement.UI.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap WizardBackgroundCover_Full {
+            get {
+                object obj = ResourceManager.GetObject("WizardBackgroundCover_Full", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.UI.Common;
-using NationalInstruments.LicenseManagement.UI.Common.Localizer;
+using static NationalInstruments.LicenseManagement.UI.Common.Localizer;
 using NationalInstruments.LicenseManagement.UI.Controller;
 using NationalInstruments.LicenseManagement.UI.Controls;
 using NationalInstruments.LicenseManagement.UI.Model;

@@ -6,6 +6,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.UI.Common;
+using Localizer = NationalInstruments.LicenseManagement.UI.Common.Localizer;
 
 namespace NationalInstruments.LicenseManagement.LicenseManager.Common
 {

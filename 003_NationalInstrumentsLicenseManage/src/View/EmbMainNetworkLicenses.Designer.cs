@@ -3,11 +3,9 @@ using DevExpress.Utils;
 using NationalInstruments.LicenseManagement.LicenseManager.Controls;
 using NationalInstruments.LicenseManagement.UI.Common;
 using NationalInstruments.LicenseManagement.UI.Controls;
-using NationalInstruments.LicenseManagement.UI.Utility;
 
 namespace NationalInstruments.LicenseManagement.LicenseManager.View
 {
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     partial class EmbMainNetworkLicenses
     {
         /// <summary> 

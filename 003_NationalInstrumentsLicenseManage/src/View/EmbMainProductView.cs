@@ -18,7 +18,7 @@ using NationalInstruments.LicenseManagement.Engine.Common;
 using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.LicenseManager.Common;
 using NationalInstruments.LicenseManagement.LicenseManager.Controls;
-using NationalInstruments.LicenseManagement.LicenseManager.Controls.IxridexImageComboBoxEdit;
+using static NationalInstruments.LicenseManagement.LicenseManager.Controls.IxridexImageComboBoxEdit;
 using NationalInstruments.LicenseManagement.UI.Common;
 using NationalInstruments.LicenseManagement.UI.Controls;
 using NationalInstruments.LicenseManagement.UI.Properties;

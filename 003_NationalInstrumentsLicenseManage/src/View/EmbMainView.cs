@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace NationalInstruments.LicenseManagement.LicenseManager.View
 {
     using System.Diagnostics.CodeAnalysis;
-    using UI.Common.Localizer;
+    using static UI.Common.Localizer;
     using UI.Controls;
 
     /// <summary>

@@ -1,7 +1,7 @@
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.LicenseManager.Common;
-using NationalInstruments.LicenseManagement.LicenseManager.Controls.ScrollableLabelList;
+using static NationalInstruments.LicenseManagement.LicenseManager.Controls.ScrollableLabelList;
 using NationalInstruments.LicenseManagement.UI.Common;
 using System;
 using System.Collections.Generic;

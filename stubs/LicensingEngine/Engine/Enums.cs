@@ -45,11 +45,14 @@ namespace NationalInstruments.LicenseManagement.Engine
         UnmanagedConcurrent,
     }
 
+    /// <summary>
+    /// Unblocked is the default (zero) value, so a row never marked is not shown as blocked.
+    /// </summary>
     public enum BlockStatus
     {
-        Blocked,
         Unblocked,
         NotBlocked = Unblocked,
+        Blocked,
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ namespace NationalInstruments.LicenseManagement.Engine
 
     public static class TypeUtils
     {
-        public static TValue GetValueOrDefault<TKey, TValue>(IDictionary<TKey, TValue> dictionary, TKey key)
+        public static TValue GetValueOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
         {
             TValue value;
             return dictionary != null && key != null && dictionary.TryGetValue(key, out value) ? value : default(TValue);
