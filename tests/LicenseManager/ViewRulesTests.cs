@@ -212,9 +212,11 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
             Assert.Equal(Repository.GetDisplayString(LicensingStatus.Unlicensed), unlicensed.ImageTooltip);
             Assert.Equal(string.Empty, Reflect.Property(unlicensed, "ExpirationDisplayString"));
 
-            // Unusable has no image of its own in the repository.
             var unusable = create(LicensingStatus.Unusable, null);
-            Assert.Equal(-10000, unusable.ImageIndex);
+            Assert.True(unusable.ImageIndex >= 0);
+            Assert.Equal("Expired", unusable.ImageTooltip);
+            // A row without a status has no image.
+            Assert.Equal(-10000, create(null, null).ImageIndex);
 
             var future = new DateTimeOffset(2099, 3, 4, 0, 0, 0, TimeSpan.Zero);
             var evaluation = create(LicensingStatus.Evaluation, future);

@@ -57,6 +57,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.Common
             EnumInfoLookup[LicensingStatus.Licensed] = new EnumInfo("Global.Licensed", ImageCollectionValue.Images.Add(UI.Properties.Resources.Licensed));
             EnumInfoLookup[LicensingStatus.Evaluation] = new EnumInfo("Global.Evaluation", ImageCollectionValue.Images.Add(UI.Properties.Resources.Evaluation));
             EnumInfoLookup[LicensingStatus.Unlicensed] = new EnumInfo("Global.Unlicensed", ImageCollectionValue.Images.Add(UI.Properties.Resources.Unlicensed));
+            EnumInfoLookup[LicensingStatus.Unusable] = new EnumInfo("Global.Unusable", ImageCollectionValue.Images.Add(UI.Properties.Resources.Unlicensed));
             EnumInfoLookup[UnknownLicensingStatus] = new EnumInfo("Global.Calculating", ImageCollectionValue.Images.Add(UI.Properties.Resources.Spinner));
             EnumInfoLookup[EvaluationAvailable] = new EnumInfo("Global.EvaluationAvailable", ImageCollectionValue.Images.Add(UI.Properties.Resources.EvaluationAvailable));
 
