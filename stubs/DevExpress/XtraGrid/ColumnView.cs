@@ -13,6 +13,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base.Handler;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
@@ -49,27 +50,15 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     /// <summary>Paints a cell: set Handled to skip the default drawing, or call DefaultDraw first.</summary>
-    public class RowCellCustomDrawEventArgs : EventArgs
+    public class RowCellCustomDrawEventArgs : CustomDrawEventArgs
     {
-        private readonly Action defaultDraw;
-        private bool drawn;
-
-        internal RowCellCustomDrawEventArgs(GraphicsCache cache, int rowHandle, GridColumn column, object cell, AppearanceObject appearance, string displayText, Action defaultDraw)
+        internal RowCellCustomDrawEventArgs(GraphicsCache cache, int rowHandle, GridColumn column, GridCellInfo cell, AppearanceObject appearance, string displayText, Action defaultDraw)
+            : base(cache, cell.Bounds, appearance, defaultDraw)
         {
-            Cache = cache;
             RowHandle = rowHandle;
             Column = column;
             Cell = cell;
-            Appearance = appearance;
             DisplayText = displayText;
-            this.defaultDraw = defaultDraw;
-        }
-
-        public GraphicsCache Cache { get; private set; }
-
-        public Graphics Graphics
-        {
-            get { return Cache.Graphics; }
         }
 
         public int RowHandle { get; private set; }
@@ -79,29 +68,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The cell's layout (a GridCellInfo).</summary>
         public object Cell { get; private set; }
 
-        public AppearanceObject Appearance { get; private set; }
-
         public string DisplayText { get; private set; }
-
-        public bool Handled { get; set; }
-
-        /// <summary>Draws the cell the default way now (once).</summary>
-        public void DefaultDraw()
-        {
-            if (!drawn)
-            {
-                drawn = true;
-                defaultDraw();
-            }
-        }
-
-        internal void DrawIfNotHandled()
-        {
-            if (!Handled)
-            {
-                DefaultDraw();
-            }
-        }
     }
 
     /// <summary>A view of a grid control: it shows the grid's data and paints into the grid.</summary>

@@ -33,53 +33,7 @@ namespace DevExpress.XtraTreeList
         public TreeListColumn Column { get; private set; }
     }
 
-    /// <summary>Base of the custom-draw arguments: set Handled to skip the default drawing, or call DefaultDraw first.</summary>
-    public abstract class TreeListCustomDrawEventArgs : EventArgs
-    {
-        private readonly Action defaultDraw;
-        private bool drawn;
-
-        protected TreeListCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, Action defaultDraw)
-        {
-            Cache = cache;
-            Bounds = bounds;
-            Appearance = appearance;
-            this.defaultDraw = defaultDraw;
-        }
-
-        public GraphicsCache Cache { get; private set; }
-
-        public Graphics Graphics
-        {
-            get { return Cache.Graphics; }
-        }
-
-        public Rectangle Bounds { get; private set; }
-
-        public AppearanceObject Appearance { get; private set; }
-
-        public bool Handled { get; set; }
-
-        /// <summary>Draws the element the default way now (once).</summary>
-        public void DefaultDraw()
-        {
-            if (!drawn)
-            {
-                drawn = true;
-                defaultDraw();
-            }
-        }
-
-        internal void DrawIfNotHandled()
-        {
-            if (!Handled)
-            {
-                DefaultDraw();
-            }
-        }
-    }
-
-    public class CustomDrawNodeCellEventArgs : TreeListCustomDrawEventArgs
+    public class CustomDrawNodeCellEventArgs : CustomDrawEventArgs
     {
         internal CustomDrawNodeCellEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, TreeListNode node, TreeListColumn column, string cellText, TreeListEditViewInfo editViewInfo, Action defaultDraw)
             : base(cache, bounds, appearance, defaultDraw)
@@ -100,7 +54,7 @@ namespace DevExpress.XtraTreeList
         public TreeListEditViewInfo EditViewInfo { get; private set; }
     }
 
-    public class CustomDrawColumnHeaderEventArgs : TreeListCustomDrawEventArgs
+    public class CustomDrawColumnHeaderEventArgs : CustomDrawEventArgs
     {
         internal CustomDrawColumnHeaderEventArgs(GraphicsCache cache, AppearanceObject appearance, TreeListColumn column, ObjectInfoArgs objectArgs, Action defaultDraw)
             : base(cache, objectArgs.Bounds, appearance, defaultDraw)
@@ -115,7 +69,7 @@ namespace DevExpress.XtraTreeList
         public ObjectInfoArgs ObjectArgs { get; private set; }
     }
 
-    public class CustomDrawEmptyAreaEventArgs : TreeListCustomDrawEventArgs
+    public class CustomDrawEmptyAreaEventArgs : CustomDrawEventArgs
     {
         internal CustomDrawEmptyAreaEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, Action defaultDraw)
             : base(cache, bounds, appearance, defaultDraw)

@@ -5,6 +5,52 @@ using System.Drawing;
 
 namespace DevExpress.Utils.Drawing
 {
+    /// <summary>Base of the custom-draw arguments of the tree and the grid: set Handled to skip the default drawing, or call DefaultDraw first.</summary>
+    public abstract class CustomDrawEventArgs : EventArgs
+    {
+        private readonly Action defaultDraw;
+        private bool drawn;
+
+        protected CustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, Action defaultDraw)
+        {
+            Cache = cache;
+            Bounds = bounds;
+            Appearance = appearance;
+            this.defaultDraw = defaultDraw;
+        }
+
+        public GraphicsCache Cache { get; private set; }
+
+        public Graphics Graphics
+        {
+            get { return Cache.Graphics; }
+        }
+
+        public Rectangle Bounds { get; private set; }
+
+        public AppearanceObject Appearance { get; private set; }
+
+        public bool Handled { get; set; }
+
+        /// <summary>Draws the element the default way now (once).</summary>
+        public void DefaultDraw()
+        {
+            if (!drawn)
+            {
+                drawn = true;
+                defaultDraw();
+            }
+        }
+
+        internal void DrawIfNotHandled()
+        {
+            if (!Handled)
+            {
+                DefaultDraw();
+            }
+        }
+    }
+
     public enum ObjectState
     {
         Normal = 0,
