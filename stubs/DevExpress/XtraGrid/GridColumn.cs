@@ -3,7 +3,6 @@ using System;
 using System.Collections.ObjectModel;
 using DevExpress.Data;
 using DevExpress.Utils;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
@@ -25,14 +24,8 @@ namespace DevExpress.XtraGrid.Columns
     }
 
     /// <summary>A column of a view showing one field of the bound rows, or an unbound value.</summary>
-    public class GridColumn
+    public class GridColumn : FieldColumn
     {
-        private int width = 75;
-        private int minWidth = 20;
-        private bool visible;
-        private int visibleIndex = -1;
-        private string caption;
-        private RepositoryItem columnEdit;
         private UnboundColumnType unboundType;
 
         public GridColumn()
@@ -44,25 +37,6 @@ namespace DevExpress.XtraGrid.Columns
 
         /// <summary>The view that holds this column.</summary>
         public ColumnView View { get; internal set; }
-
-        public string Name { get; set; }
-
-        public string FieldName { get; set; }
-
-        public string Caption
-        {
-            get { return caption ?? FieldName; }
-            set { caption = value; Changed(); }
-        }
-
-        /// <summary>The field's type once data is bound, or the unbound type's.</summary>
-        public Type ColumnType { get; internal set; }
-
-        public RepositoryItem ColumnEdit
-        {
-            get { return columnEdit; }
-            set { columnEdit = value; Changed(); }
-        }
 
         public OptionsColumn OptionsColumn { get; private set; }
 
@@ -89,53 +63,6 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public bool Visible
-        {
-            get
-            {
-                return visible;
-            }
-
-            set
-            {
-                visible = value;
-                if (value && visibleIndex < 0)
-                {
-                    visibleIndex = View != null ? View.Columns.Count : 0;
-                }
-                Changed();
-            }
-        }
-
-        public int VisibleIndex
-        {
-            get { return visibleIndex; }
-            set { visibleIndex = value; visible = value >= 0; Changed(); }
-        }
-
-        public int Width
-        {
-            get { return width; }
-            set { width = Math.Max(value, 0); Changed(); }
-        }
-
-        public int MinWidth
-        {
-            get
-            {
-                return minWidth;
-            }
-
-            set
-            {
-                if (minWidth != value)
-                {
-                    minWidth = value;
-                    Changed();
-                }
-            }
-        }
-
         /// <summary>Sizes the column to its widest header or cell text.</summary>
         public void BestFit()
         {
@@ -145,7 +72,12 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        private void Changed()
+        protected override int FirstVisibleIndex
+        {
+            get { return View != null ? View.Columns.Count : 0; }
+        }
+
+        protected override void Changed()
         {
             if (View != null)
             {
@@ -154,7 +86,7 @@ namespace DevExpress.XtraGrid.Columns
         }
     }
 
-    public class GridColumnCollection : Collection<GridColumn>
+    public class GridColumnCollection : FieldColumnCollection<GridColumn>
     {
         public GridColumnCollection(ColumnView view)
         {
@@ -163,42 +95,7 @@ namespace DevExpress.XtraGrid.Columns
 
         protected ColumnView View { get; private set; }
 
-        /// <summary>The first column bound to the field (or named so), or null.</summary>
-        public GridColumn this[string fieldName]
-        {
-            get
-            {
-                foreach (var column in this)
-                {
-                    if (column.FieldName == fieldName)
-                    {
-                        return column;
-                    }
-                }
-                return null;
-            }
-        }
-
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (var column in columns)
-            {
-                Add(column);
-            }
-        }
-
-        /// <summary>Adds a visible column, of this collection's column type, for the field.</summary>
-        public GridColumn AddField(string fieldName)
-        {
-            var column = CreateColumn();
-            column.FieldName = fieldName;
-            column.Name = "col" + fieldName;
-            Add(column);
-            column.Visible = true;
-            return column;
-        }
-
-        protected virtual GridColumn CreateColumn()
+        protected override GridColumn CreateColumn()
         {
             return new GridColumn();
         }
