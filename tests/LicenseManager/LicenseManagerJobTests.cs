@@ -119,6 +119,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         {
             using (var store = new TestStore())
             {
+                File.WriteAllText(Path.Combine(store.Path, "evaluations.txt"), "alpha_toolkits=2026-01-01T12:00:00.0000000+00:00");
                 WithMainForm(frmMain =>
                 {
                     SelectPage(frmMain, "pageLocalLicenses");
@@ -138,6 +139,12 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
                     {
                         Reflect.Call(view, "InfoClicked", treeNode);
                         Assert.Contains(answerer.Messages, text => text.Contains("Alpha Studio 2024.1") && text.Contains(Localizer.GetString("Popup.EvaluationNotStarted")));
+                    }
+
+                    using (var answerer = new DialogAnswerer(DialogResult.OK, form => form is PopupLocalLicenseInformation))
+                    {
+                        Reflect.Call(view, "InfoClicked", treeList.FindNodeByKeyID(nodes[5]));
+                        Assert.Contains(answerer.Messages, text => text.Contains(Localizer.GetFormattedString("Popup.LicenseExpiredOn", "Jan 8, 2026")));
                     }
                 });
             }
@@ -248,6 +255,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
                     {
                         about.Show();
                         Assert.Equal(VersionUtils.DisplayVersion, Reflect.Field<IxridexLabelControl>(about, "lblDisplayVersion").Text);
+                        Assert.All(new[] { "lblDisplayVersion", "lblCopyright", "lblUrl" }, name => Assert.True(about.ClientRectangle.Contains(Reflect.Field<IxridexLabelControl>(about, name).Location), name));
                     }
 
                     using (var panel = new SubscriptionNoticePanel { CeipHyperlinkEventName = "Page" })

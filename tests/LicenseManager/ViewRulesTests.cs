@@ -201,16 +201,17 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void LocalNodeFollowsItsStatusAndBlanksAPastExpiration()
+        public void LocalNodeFollowsItsStatusAndShowsAPastExpiration()
         {
             var nodeType = typeof(EmbMainLocalLicenses).GetNestedType("TreeNode", System.Reflection.BindingFlags.NonPublic);
             Func<LicensingStatus?, DateTimeOffset?, LicenseStatusTreeNode> create = (status, expiration) =>
                 (LicenseStatusTreeNode)Activator.CreateInstance(nodeType, null, "License", status, expiration, false, null, null, null);
 
-            var unlicensed = create(LicensingStatus.Unlicensed, DateTimeOffset.Now.AddDays(-1));
+            var past = DateTimeOffset.Now.AddDays(-1);
+            var unlicensed = create(LicensingStatus.Unlicensed, past);
             Assert.Equal(Repository.GetImageIndex(LicensingStatus.Unlicensed), unlicensed.ImageIndex);
             Assert.Equal(Repository.GetDisplayString(LicensingStatus.Unlicensed), unlicensed.ImageTooltip);
-            Assert.Equal(string.Empty, Reflect.Property(unlicensed, "ExpirationDisplayString"));
+            Assert.Equal(Localizer.Format(past, Localizer.FormatStringMonthDayYear), Reflect.Property(unlicensed, "ExpirationDisplayString"));
 
             var unusable = create(LicensingStatus.Unusable, null);
             Assert.True(unusable.ImageIndex >= 0);

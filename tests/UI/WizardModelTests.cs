@@ -11,8 +11,8 @@ namespace LicenseManagement.Tests.UI
 {
     public class WizardModelTests
     {
-        private static WizardModel LicenseModel(string requestName, string requestVersion) =>
-            new WizardModel(new[] { new CheckoutRequest(requestName, new Version(requestVersion), RequestType.Core) },
+        private static WizardModel LicenseModel(string requestName, string requestVersion, RequestType requestType = RequestType.Core) =>
+            new WizardModel(new[] { new CheckoutRequest(requestName, new Version(requestVersion), requestType) },
                 new CustomWizardInfo(WizardMode.License, "Test Studio", new Version("2024.1"), DemoStartMode.Allowed),
                 Client.CreateClient(CultureInfo.InvariantCulture), SourceOfActivation.Manual);
 
@@ -46,6 +46,10 @@ namespace LicenseManagement.Tests.UI
                 Assert.Same(model.WizardLicenseInfos.Single(), model.BestCoreWizardLicenseInfo);
                 Assert.True(model.CanEvaluateCore);
                 Assert.False(model.CanLaunchActivatedProduct);
+
+                var withoutCore = LicenseModel(TestStore.CorePackage, "2024.1", RequestType.Optional);
+                Assert.False(withoutCore.WizardLicenseInfos.Single().IsCoreLicense);
+                Assert.Null(withoutCore.BestCoreWizardLicenseInfo);
             }
         }
 
@@ -103,6 +107,10 @@ namespace LicenseManagement.Tests.UI
                 core.PackageActivationResultStatus = PackageActivationResultStatus.Success;
                 model.UpdatePackageActivationRequests(false);
                 Assert.Equal(new[] { toolkits.PackageActivationRequest }, model.PackageActivationRequests);
+
+                toolkits.PackageActivationRequest = null;
+                model.UpdatePackageActivationRequests(true);
+                Assert.Empty(model.PackageActivationRequests);
             }
         }
     }

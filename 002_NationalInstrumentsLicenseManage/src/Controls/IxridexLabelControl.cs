@@ -188,8 +188,6 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
             protected override void OnBeginPaint()
             {
                 base.OnBeginPaint();
-                // The owner control is refreshed every time painting begins.
-                OwnerControl.Refresh();
             }
         }
     }

@@ -56,7 +56,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
 			if (this.checkoutRequests != null)
 			{
                 // Only the first request of type Core is taken; with none, this stays null, and
-                // IsCoreLicense then fails on its CoreCheckoutRequest lookups.
+                // IsCoreLicense then counts no license as core.
                 coreCheckoutRequest =
 					this.checkoutRequests.FirstOrDefault(request => request.RequestType == RequestType.Core);
 
@@ -215,7 +215,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
 
 		/// <summary>
 		/// Already successful packages are always left out so they are not sent again; with
-		/// serialNumberEntriesOnly, requests lacking a serial number are dropped too.
+		/// serialNumberEntriesOnly, missing requests and requests lacking a serial number are dropped too.
 		/// </summary>
 		public void UpdatePackageActivationRequests(bool serialNumberEntriesOnly)
 		{
@@ -224,7 +224,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
 				PackageActivationRequests = WizardLicenseInfos
 					.Where(info => info.PackageActivationResultStatus != PackageActivationResultStatus.Success)
 				    .Select(info => info.PackageActivationRequest)
-				    .Where(packageActivationRequest => !string.IsNullOrEmpty(packageActivationRequest.SerialNumber))
+				    .Where(packageActivationRequest => packageActivationRequest != null && !string.IsNullOrEmpty(packageActivationRequest.SerialNumber))
 				    .ToList();
 			}
 			else
@@ -273,7 +273,8 @@ namespace NationalInstruments.LicenseManagement.UI.Model
 				.FirstOrDefault(
 					component =>
 						{
-							return component.Item1 == CoreCheckoutRequest.RequestName &&
+							return CoreCheckoutRequest != null &&
+								   component.Item1 == CoreCheckoutRequest.RequestName &&
 								   new Version(component.Item2) >= CoreCheckoutRequest.Version;
 						}) != null;
 		}

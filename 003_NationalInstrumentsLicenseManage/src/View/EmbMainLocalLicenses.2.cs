@@ -46,14 +46,13 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
             public TreeNode(TreeNode parent, string text, LicensingStatus? status = null, DateTimeOffset? expiration = null, bool uninstallable = false, ILicenseFile licenseFile = null, IActivatable activatable = null, string serialNumber = null)
                 : base(parent, text, status)
             {
-                // A past expiration is shown as an empty string. A null expiration compares false,
-                // so it is still passed to Localizer.Format.
-                ExpirationDisplayString = expiration < DateTimeOffset.Now
+                // A missing expiration is shown as an empty string; a past one keeps its date, which
+                // the info popup shows as the expiry date.
+                ExpirationDisplayString = !expiration.HasValue
                     ? string.Empty
                     : Localizer.Format(expiration, Localizer.FormatStringMonthDayYear);
 
-                // The raw value is kept even when the display string is blanked, so the info popup
-                // can still tell a missing date from a past one.
+                // The raw value is kept so the info popup can tell a missing date from a present one.
                 Expiration = expiration;
                 IsUninstallable = uninstallable;
                 LicenseFile = licenseFile;

@@ -264,7 +264,10 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
 
       private void ViewProducts_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
       {
-         LoadLicenses(viewProducts.GetRow(e.FocusedRowHandle) as ProductGridItem);
+         if (viewProducts.GetRow(e.FocusedRowHandle) is ProductGridItem product)
+         {
+            LoadLicenses(product);
+         }
       }
 
       protected override void Dispose(bool disposing)

@@ -28,7 +28,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
         // Fixes flickering background problem
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            e.Graphics.DrawImage(_backgroundImage, e.ClipRectangle);
+            e.Graphics.DrawImage(_backgroundImage, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
         }
 
         private void PopupAbout_Load(object sender, EventArgs e)
@@ -124,9 +124,9 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
             this.DoubleBuffered = true;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
-            this.MaximumSize = new System.Drawing.Size(578, 383);
+            this.MaximumSize = new System.Drawing.Size(770, 442);
             this.MinimizeBox = false;
-            this.MinimumSize = new System.Drawing.Size(578, 383);
+            this.MinimumSize = new System.Drawing.Size(770, 442);
             this.Name = "PopupAbout";
             this.ResourceLookupString = "Global.EmptyString";
             this.ShowIcon = false;

@@ -70,7 +70,6 @@ namespace DevExpress.XtraEditors
     {
         private BorderStyles borderStyle;
         private BaseStyleControlViewInfo viewInfo;
-        private bool painting;
 
         public BaseStyleControl()
         {
@@ -92,12 +91,6 @@ namespace DevExpress.XtraEditors
             get { return viewInfo ?? (viewInfo = CreateViewInfo()); }
         }
 
-        /// <summary>True while OnPaint runs.</summary>
-        protected bool IsPainting
-        {
-            get { return painting; }
-        }
-
         protected virtual BaseStyleControlViewInfo CreateViewInfo()
         {
             return new BaseStyleControlViewInfo(this);
@@ -112,34 +105,17 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
-        /// <summary>A refresh asked for while painting is dropped: the paint under way shows the current state.</summary>
-        public override void Refresh()
-        {
-            if (!painting)
-            {
-                base.Refresh();
-            }
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
-            painting = true;
-            try
+            ViewInfo.OnBeginPaint();
+            ViewInfo.CalcViewInfo(e.Graphics);
+            using (var cache = new GraphicsCache(e.Graphics))
             {
-                ViewInfo.OnBeginPaint();
-                ViewInfo.CalcViewInfo(e.Graphics);
-                using (var cache = new GraphicsCache(e.Graphics))
-                {
-                    DrawBackground(cache);
-                    DrawContent(cache);
-                    DrawBorder(cache);
-                }
-                base.OnPaint(e);
+                DrawBackground(cache);
+                DrawContent(cache);
+                DrawBorder(cache);
             }
-            finally
-            {
-                painting = false;
-            }
+            base.OnPaint(e);
         }
 
         protected virtual void DrawBackground(GraphicsCache cache)
