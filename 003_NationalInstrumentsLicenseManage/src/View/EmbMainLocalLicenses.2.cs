@@ -46,11 +46,9 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
             public TreeNode(TreeNode parent, string text, LicensingStatus? status = null, DateTimeOffset? expiration = null, bool uninstallable = false, ILicenseFile licenseFile = null, IActivatable activatable = null, string serialNumber = null)
                 : base(parent, text, status)
             {
-                // A missing expiration is shown as an empty string; a past one keeps its date, which
-                // the info popup shows as the expiry date.
-                ExpirationDisplayString = !expiration.HasValue
-                    ? string.Empty
-                    : Localizer.Format(expiration, Localizer.FormatStringMonthDayYear);
+                // Localizer.Format gives an empty string for a missing expiration; a past one keeps
+                // its date, which the info popup shows as the expiry date.
+                ExpirationDisplayString = Localizer.Format(expiration, Localizer.FormatStringMonthDayYear);
 
                 // The raw value is kept so the info popup can tell a missing date from a present one.
                 Expiration = expiration;
