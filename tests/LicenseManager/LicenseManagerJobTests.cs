@@ -61,7 +61,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job1StartShowsTheMainWindowWithTheRibbonAndUpgradeMigrates()
+        public void StartShowsTheMainWindowWithTheRibbonAndUpgradeMigrates()
         {
             using (var store = new TestStore())
             {
@@ -93,7 +93,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job2ProductSummaryListsProductsAndTheLicencesOfTheSelectedOne()
+        public void ProductSummaryListsProductsAndTheLicencesOfTheSelectedOne()
         {
             using (var store = new TestStore())
             {
@@ -115,7 +115,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job3LocalLicensesTreeFindAndInformationPopup()
+        public void LocalLicensesTreeFindAndInformationPopup()
         {
             using (var store = new TestStore())
             {
@@ -151,7 +151,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job4InstallThenUninstallALicenceFile()
+        public void InstallThenUninstallALicenceFile()
         {
             using (var store = new TestStore())
             {
@@ -174,7 +174,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job5ActivateIsRefusedAndStatusesStay()
+        public void ActivateIsRefusedAndStatusesStay()
         {
             using (var store = new TestStore())
             {
@@ -190,7 +190,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job6NetworkLicensesNoServerLinkTabsAndRefusals()
+        public void NetworkLicensesNoServerLinkTabsAndRefusals()
         {
             using (var store = new TestStore())
             {
@@ -245,7 +245,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         }
 
         [Fact]
-        public void Job7AboutShowsTheEngineVersionAndTheSubscriptionLinkIsLogged()
+        public void AboutShowsTheEngineVersionAndTheSubscriptionLinkIsLogged()
         {
             using (var store = new TestStore())
             {
