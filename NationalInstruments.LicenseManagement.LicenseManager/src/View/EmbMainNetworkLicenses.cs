@@ -74,7 +74,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
         }
 
         /// <summary>
-        /// Creates servers from localized collection.
+        /// Creates a server view for each network server of the licensing engine.
         /// </summary>
         private void LoadNetworkServers()
         {
@@ -103,7 +103,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
         #region Event Handlers
 
         /// <summary>
-        /// Manage "PageSelectionChanged" event of the AutoTabControl.
+        /// Manage "SelectedPageChanged" event of the AutoTabControl.
         /// </summary>
         private void AutoTabControl_SelectedPageChanged(object sender, AutoTabControl.SelectedPageChangedEventArgs e)
         {

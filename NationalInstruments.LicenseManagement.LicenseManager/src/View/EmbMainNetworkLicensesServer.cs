@@ -240,9 +240,7 @@ internal partial class EmbMainNetworkLicensesServer : UI.Controls.IxridexUserCon
     {
         // Right-clicking empty space gives a null hit node. The null check then suppresses the
         // menu.
-        TreeNode node = GetTreeNode(e.HitInfo?.Node);
-
-        e.Allow = PopulateContextMenu(e.Menu, node);
+        e.Allow = PopulateContextMenu(e.Menu, GetTreeNode(e.HitInfo?.Node));
     }
 
     bool PopulateContextMenu(TreeListMenu menu, TreeNode node)
@@ -309,7 +307,7 @@ internal partial class EmbMainNetworkLicensesServer : UI.Controls.IxridexUserCon
         // Remove the wait control
         UI.Controls.WaitControl.HideWaitControl(treeList);
 
-        // Either set the UI values from the server data or clear them if there is no data
+        // Either set the UI values from the server data or keep the cached ones if the server could not be contacted
         if (serverData.CouldNotContactServer)
         {
             // When the server cannot be reached, the cached values stay on screen and no rows are
@@ -460,12 +458,11 @@ internal partial class EmbMainNetworkLicensesServer : UI.Controls.IxridexUserCon
     {
         try
         {
-            TreeNode network = GetTreeNode(node);
+            TreeNode treeNode = GetTreeNode(node);
             // ImageIndex must be a valid index into the shared image collection. Otherwise the
             // indexer throws, and that is logged below.
-            int imageIndex = network.ImageIndex;
-            System.Drawing.Image image = (Common.Repository.ImageCollection as DevExpress.Utils.ImageCollection).Images[imageIndex];
-            using PopupNetworkLicenseClientInformation popup = new(node, network.License, image);
+            System.Drawing.Image image = (Common.Repository.ImageCollection as DevExpress.Utils.ImageCollection).Images[treeNode.ImageIndex];
+            using PopupNetworkLicenseClientInformation popup = new(node, treeNode.License, image);
             PopupManager.ShowModal(ParentForm, popup);
         }
         catch (Exception ex)

@@ -90,8 +90,8 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
          private static Bitmap IconToBitmap(Icon icon, int width, int height)
          {
             // The sized Icon is disposed after ToBitmap, so only the bitmap is kept.
-            using (var test = new Icon(icon, width, height))
-               return test.ToBitmap();
+            using (var sizedIcon = new Icon(icon, width, height))
+               return sizedIcon.ToBitmap();
          }
          
          private async Task LoadFinalStatusAsync()
