@@ -213,7 +213,7 @@ namespace NationalInstruments.LicenseManagement.UI.Common
     /// gets the resource owner name
     /// </summary>
     /// <param name="control">Control getting localized</param>
-    /// <returns>The enclosing control (either the user control, or the form), or null if neither exists</returns>
+    /// <returns>The name of the enclosing control (either the user control, or the form), or null if neither exists</returns>
     public static string GetResourceOwnerName(Control control)
     {
       if (control != null)

@@ -10,7 +10,7 @@ namespace NationalInstruments.LicenseManagement.UI.Common
   public class DefaultPopupManager : IPopupManager
   {
     /// <summary>
-    /// Pops a modal information popup message
+    /// Pops a modal confirmation popup message
     /// </summary>
     /// <param name="ownerForm">owner form to up it on</param>
     /// <param name="title">Title to show</param>
@@ -24,7 +24,7 @@ namespace NationalInstruments.LicenseManagement.UI.Common
     }
 
     /// <summary>
-    /// Pops a modal information popup message
+    /// Pops a modal confirmation popup message
     /// </summary>
     /// <param name="ownerForm">owner form to up it on</param>
     /// <param name="title">Title to show</param>

@@ -50,13 +50,13 @@ namespace NationalInstruments.LicenseManagement.UI.Common
     public GroupType GroupType { get { return _group.GroupType;} }
 
     /// <summary>
-    /// Is the client a member of this group?
+    /// Is the client not a member of this group?
     /// </summary>
     [Browsable(false)]
     public bool IsNotAMember { get { return MembershipStatus == GroupMembershipStatus.NotAMember; } }
 
     /// <summary>
-    /// Is the client a member of this group?
+    /// The client's membership status for this group.
     /// </summary>
     [Browsable(false)]
     public GroupMembershipStatus MembershipStatus

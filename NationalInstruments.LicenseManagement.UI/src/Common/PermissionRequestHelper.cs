@@ -41,7 +41,7 @@ namespace NationalInstruments.LicenseManagement.UI.Common
       {
         // Once the user request has failed, the result stays false and the computer request is not
         // sent at all. For example, null then true gives true, and true then false gives false.
-        submitSuccess = submitSuccess == false ? false : (bool?)server.SendRequestToServer(computerGroups, computerInfo, GroupType.ComputerGroupMembership);
+        submitSuccess = submitSuccess == false ? false : server.SendRequestToServer(computerGroups, computerInfo, GroupType.ComputerGroupMembership);
       }
 
       return submitSuccess;

@@ -130,8 +130,7 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
                 // by the handler.
                 textBounds.Offset(gridCellInfo.CellValueRect.Location);
 
-                var stringInfoBase = StringPainter.Default.Calculate(e.Graphics, e.Appearance, e.DisplayText, 0);
-                var textWidth = stringInfoBase.Bounds.Width;
+                var textWidth = StringPainter.Default.Calculate(e.Graphics, e.Appearance, e.DisplayText, 0).Bounds.Width;
                 
                 // Right alignment pins the icon to the right edge of the text area. Left alignment
                 // places it just after the measured text, so with text at x=10 and 60 pixels wide
@@ -538,7 +537,7 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
         {
             private const DefaultBoolean DefaultCopyColumnHeaders = DefaultBoolean.False;
             /// <summary>
-            /// The argument to the base constructor is passed through unchanged.
+            /// The base constructor's argument allows copying; column headers are left out of the copied text.
             /// </summary>
             public IxridexGridOptionsClipboard() : base(true)
             {

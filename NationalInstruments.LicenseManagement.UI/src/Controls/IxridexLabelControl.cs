@@ -119,13 +119,13 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
         {
             //Used to pass through click events from this button to the button underneith it. This causes WM_NCHITTEST to return
             //HTTRANSPARENT as the result of the message.
-            const int WM_NC_HITTEST = 0x0084;
+            const int WM_NCHITTEST = 0x0084;
             // Only the hit test message is answered here. Returning HTTRANSPARENT makes Windows
             // send the mouse input to the window underneath.
-            if (msg.Msg == WM_NC_HITTEST && ClickThrough)
+            if (msg.Msg == WM_NCHITTEST && ClickThrough)
             {
-                const int HTTransparent = -1;
-                msg.Result = (System.IntPtr)HTTransparent;
+                const int HTTRANSPARENT = -1;
+                msg.Result = (System.IntPtr)HTTRANSPARENT;
             }
             else
             {
@@ -183,11 +183,6 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
 
                     return base.DisplayText;
                 }
-            }
-
-            protected override void OnBeginPaint()
-            {
-                base.OnBeginPaint();
             }
         }
     }

@@ -61,7 +61,7 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
-            this.Load += new System.EventHandler(this.IxridexPopupSimple_Load);
+            this.Load += new System.EventHandler(this.IxridexSimplePopup_Load);
             this.Controls.SetChildIndex(this.lblMessage, 0);
             this.Controls.SetChildIndex(this.lblTitle, 0);
             this.ResumeLayout(false);

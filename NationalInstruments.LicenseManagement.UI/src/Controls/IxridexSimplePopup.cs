@@ -92,7 +92,7 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
         /// </summary>
         /// <param name="sender">The object that sent this event</param>
         /// <param name="e">Event arguments</param>
-        private void IxridexPopupSimple_Load(object sender, EventArgs e)
+        private void IxridexSimplePopup_Load(object sender, EventArgs e)
         {
             // Set default strings if none are passed in
             if (string.IsNullOrEmpty(title))

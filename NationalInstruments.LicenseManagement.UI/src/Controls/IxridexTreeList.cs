@@ -230,16 +230,15 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
             if (customIconInfo != null && Equals(e.Column, customIconInfo.Column) && customIconInfo.ShouldShowIcon(e.Node))
             {
                 Image iconImage = Equals(e.Node, customIconInfo.CurrentIconHoverNode) ? customIconInfo.IconHover : customIconInfo.IconNormal;
-                var bounds = e.Bounds;
-                var cellBounds = e.EditViewInfo.GetTextBounds();
-                var textSize = StringPainter.Default.Calculate(e.Graphics, e.Appearance, e.CellText, 0);
-                var textWidth = textSize.Bounds.Width;
+                var cellBounds = e.Bounds;
+                var textBounds = e.EditViewInfo.GetTextBounds();
+                var textWidth = StringPainter.Default.Calculate(e.Graphics, e.Appearance, e.CellText, 0).Bounds.Width;
                 // Right-aligned icons sit at the cell's right edge; otherwise they follow the text
                 // after the spacing, e.g. left 10 + text 60 + 4 puts the icon at x 74.
-                int iconX = customIconInfo.IconAlignRight ? cellBounds.Right - iconImage.Width : cellBounds.Left + textWidth + ColumnIconInfo.TextToIconSpacing;
+                int iconX = customIconInfo.IconAlignRight ? textBounds.Right - iconImage.Width : textBounds.Left + textWidth + ColumnIconInfo.TextToIconSpacing;
                 // Centers the icon vertically; a 16 px icon in a 20 px cell is placed 2 px below
                 // the top.
-                int iconY = cellBounds.Top + ((cellBounds.Height - iconImage.Height) / 2);
+                int iconY = textBounds.Top + ((textBounds.Height - iconImage.Height) / 2);
                 var imageRect = new Rectangle(new Point(iconX, iconY), iconImage.Size);
                 // Stored bounds are the only hit-test data mouse handlers use, so a node gets a
                 // clickable icon only after it has been drawn.
@@ -248,11 +247,11 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
                 if (!this.customIconInfo.Column.OptionsColumn.FixedWidth)
                 {
                     // We need to calculate the size of the text as XtraTreeList does not account for cell icons in column sizing.
-                    // After calculating the size of the non-iconImage cells widths, we make sure our iconImage column is wide enough.
-                    int preferredTextWidth = cellBounds.Left - bounds.Left + textWidth + ColumnIconInfo.TextToIconSpacing + iconImage.Width + (bounds.Right - cellBounds.Right);
+                    // After calculating the size of the non-icon cells widths, we make sure our icon column is wide enough.
+                    int minimumWidth = textBounds.Left - cellBounds.Left + textWidth + ColumnIconInfo.TextToIconSpacing + iconImage.Width + (cellBounds.Right - textBounds.Right);
                     // MinWidth only grows, so the column fits the widest icon cell seen so far
                     // until the data source is reset.
-                    this.customIconInfo.Column.MinWidth = Math.Max(this.customIconInfo.Column.MinWidth, preferredTextWidth);
+                    this.customIconInfo.Column.MinWidth = Math.Max(this.customIconInfo.Column.MinWidth, minimumWidth);
                 }
 
                 // Draws the default cell first so the icon is painted on top of it, then marks the

@@ -113,7 +113,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
 			get
 			{
 				return wizardLicenseInfos
-						.OrderByDescending(WizardLicenseInfo => WizardLicenseInfo.IsCoreLicense)
+						.OrderByDescending(wizardLicenseInfo => wizardLicenseInfo.IsCoreLicense)
 						.ThenBy(wizardLicenseInfo => wizardLicenseInfo.LicenseDisplayName)
 					     .ToList();
 			}

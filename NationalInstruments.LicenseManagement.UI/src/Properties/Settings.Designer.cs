@@ -13,9 +13,9 @@ namespace NationalInstruments.LicenseManagement.UI.Properties {
 internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
     
     public Settings() {
-                  foreach (global::System.Configuration.SettingsProperty aa in this.Properties) {
-                      if (aa.PropertyType==typeof(System.IO.MemoryStream)) {
-                          aa.SerializeAs = System.Configuration.SettingsSerializeAs.Binary;
+                  foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                      if (property.PropertyType==typeof(System.IO.MemoryStream)) {
+                          property.SerializeAs = System.Configuration.SettingsSerializeAs.Binary;
                       }
                   }
         
