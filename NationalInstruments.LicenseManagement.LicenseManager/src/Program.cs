@@ -52,7 +52,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
             {
                 // A failure while parsing arguments is only logged, and the normal launch still
                 // runs.
-                Logger.LogException("An exception was thrown while trying to read command-line arguments. Details: {0}", new object[] { ex });
+                Logger.LogException("An exception was thrown while trying to read command-line arguments. Details: {0}", ex);
             }
 
             try
@@ -78,7 +78,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
             catch (Exception ex)
             {
                 // Any startup failure is logged, and Main then returns, which ends the process.
-                Logger.LogException("An exception was thrown while trying to launch License Manager Utility. Details: {0}", new object[] { ex });
+                Logger.LogException("An exception was thrown while trying to launch License Manager Utility. Details: {0}", ex);
             }
         }
 
@@ -86,7 +86,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
             IFrmMainAdapterFactory frmMainAdapterFactory, IFileAdapter fileAdapter, IMessageBoxAdapter messageBoxAdapter)
         {
             // This is assigned by the exception filter and only holds a value inside that catch.
-            ConfigurationErrorsException configApplicationScopeException;
+            ConfigurationErrorsException userConfigException;
             // Only a ConfigurationErrorsException whose inner exception names a file called
             // user.config is handled here. Anything else propagates to the catch in Main.
             try
@@ -98,8 +98,8 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
                     applicationAdapter.Run(frmMain);
                 }
             }
-            catch (ConfigurationErrorsException ex) when ((configApplicationScopeException = ex.InnerException as ConfigurationErrorsException) != null
-                && Path.GetFileName(configApplicationScopeException.Filename) == "user.config")
+            catch (ConfigurationErrorsException ex) when ((userConfigException = ex.InnerException as ConfigurationErrorsException) != null
+                && Path.GetFileName(userConfigException.Filename) == "user.config")
             {
                 // Note: The code below is relevant in the scenario the user.config file is corrupted on first run of the utility.
                 // After the control goes out of the catch block, C#'s using semantic will dispose any IDispoable objects (e.g.: frmMain) created in the try block.
@@ -108,9 +108,9 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
                 // We also consider the scenario where the user file couldn't get deleted by the file adapter (it could still exist and the soon to be recreated application scope file causes the same issue that took place the first time around)
                 // if so, the same inner exception InvalidOperationException.ParseIniBytes will show up again (similar to the first launch of the utility but without
                 // the empty user.config file).
-                if (fileAdapter.Exists(configApplicationScopeException.Filename))
+                if (fileAdapter.Exists(userConfigException.Filename))
                 {
-                    fileAdapter.Delete(configApplicationScopeException.Filename);
+                    fileAdapter.Delete(userConfigException.Filename);
                 }
                 ShowDeleteMessage(messageBoxAdapter);
                 // The exception can come from creating the form, before the splash screen was
@@ -153,12 +153,11 @@ namespace NationalInstruments.LicenseManagement.LicenseManager
             Justification = "Application.ThreadException is not a constructor and is only called on a specific thread local event.")]
         private static void SetupApplicationExceptionHandling()
         {
-            // Unless we set ThreadException mode, the exceptions happening during the windows message pump would get eaten silently by the runtime.
+            // Unless we set ThrowException mode, the exceptions happening during the windows message pump would get eaten silently by the runtime.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
 
             // Setting the global event handler. These handlers don't actually prevent the app from crashing.
-            AppDomain currentDomain = AppDomain.CurrentDomain;
-            currentDomain.UnhandledException += delegate (object sender, UnhandledExceptionEventArgs args)
+            AppDomain.CurrentDomain.UnhandledException += delegate (object sender, UnhandledExceptionEventArgs args)
             {
                 Exception ex = args.ExceptionObject as Exception;
                 Logger.LogException(ex.Message);

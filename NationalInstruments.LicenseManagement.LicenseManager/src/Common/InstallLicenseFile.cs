@@ -19,8 +19,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.Common
             using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
                 openFileDialog.Title = Localizer.GetString("InstallLicenseFile.SelectLicenseFileDialog.Title");
-                string filter = CreateFileFilter(Localizer.GetString("InstallLicenseFile.SelectLicenseFileDialog.FilterDescription"), licenseExtensions);
-                openFileDialog.Filter = filter;
+                openFileDialog.Filter = CreateFileFilter(Localizer.GetString("InstallLicenseFile.SelectLicenseFileDialog.FilterDescription"), licenseExtensions);
                 // Restores the process working directory after the dialog closes, so later
                 // relative paths are unaffected by where the user browsed.
                 openFileDialog.RestoreDirectory = true;

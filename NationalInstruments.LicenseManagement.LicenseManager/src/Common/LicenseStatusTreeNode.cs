@@ -28,7 +28,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.Common
 
                 // Sentinel for no image, returned when the status is null or has no image in the
                 // repository.
-                return -10000;
+                return UI.Controls.IxridexTreeList.ImageIndexNoImage;
             }
         }
 

@@ -19,12 +19,12 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.Common
         /// Int32.MinValue, a value outside the engine's statuses, used to mark a status still being
         /// calculated.
         /// </summary>
-        public const LicensingStatus UnknownLicensingStatus = (LicensingStatus)(-2147483647 - 1);
+        public const LicensingStatus UnknownLicensingStatus = (LicensingStatus)int.MinValue;
         /// <summary>
         /// Int32.MinValue + 1, a second extra status outside the engine's range; keep both distinct
         /// from real LicensingStatus values.
         /// </summary>
-        public const LicensingStatus EvaluationAvailable = (LicensingStatus)(-2147483647);
+        public const LicensingStatus EvaluationAvailable = (LicensingStatus)(int.MinValue + 1);
         private static readonly ImageCollection ImageCollectionValue = new ImageCollection();
 
         private class EnumInfo

@@ -47,6 +47,6 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.Controls
         /// The owner is the ribbon control only when the manager is a RibbonBarManager. Otherwise
         /// it is null.
         /// </summary>
-        Control IResourceOwnerProvider.Owner => !(Manager is DevExpress.XtraBars.Ribbon.RibbonBarManager) ? null : (Manager as DevExpress.XtraBars.Ribbon.RibbonBarManager).Ribbon;
+        Control IResourceOwnerProvider.Owner => (Manager as DevExpress.XtraBars.Ribbon.RibbonBarManager)?.Ribbon;
     }
 }

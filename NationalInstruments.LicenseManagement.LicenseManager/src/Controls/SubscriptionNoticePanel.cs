@@ -61,8 +61,8 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.Controls
             set
             {
                 // The old logger is disposed before it is replaced, so a logger handed in here is
-                // owned by the panel and disposed with it. Assigning null makes the next click and
-                // Dispose throw.
+                // owned by the panel and disposed with it. Assigning null makes the next assignment
+                // and Dispose throw; a click only logs the error.
                 _ixridexCeipEventLogger.Dispose();
                 _ixridexCeipEventLogger = value;
             }

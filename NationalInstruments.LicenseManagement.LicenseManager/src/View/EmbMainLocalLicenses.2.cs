@@ -203,7 +203,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
             // case.
             string text = null;
             // Extra sentences are joined with a space, so they stay in the same paragraph.
-            var breakLine = " ";
+            var sentenceSeparator = " ";
             if (!string.IsNullOrEmpty(licenseName))
             {
                 text += string.Format("<b><u>{0}</b></u>\n", licenseName);
@@ -217,7 +217,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
                         text += Localizer.GetFormattedString("Popup.EvaluationExpiresOn", licenseNode.ExpirationDisplayString);
                         if (licenseNode.Activatable != null && licenseNode.Activatable.CanExtendEvaluation)
                         {
-                            text += breakLine + Localizer.GetString("Popup.EvaluationExtentionAvailable");
+                            text += sentenceSeparator + Localizer.GetString("Popup.EvaluationExtentionAvailable");
                         }
 
                         break;
@@ -231,7 +231,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
 
                         if (licenseNode.Activatable != null && licenseNode.Activatable.CanExtendEvaluation)
                         {
-                            text += breakLine + Localizer.GetString("Popup.EvaluationExtentionAvailable");
+                            text += sentenceSeparator + Localizer.GetString("Popup.EvaluationExtentionAvailable");
                         }
 
                         break;
@@ -587,8 +587,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
 
                 var product = productTreeNode.Name;
                 var licenseInformation = licenseTreeNode.Name;
-                var imageIndex = licenseTreeNode.ImageIndex;
-                var image = (Repository.ImageCollection as DevExpress.Utils.ImageCollection).Images[imageIndex];
+                var image = (Repository.ImageCollection as DevExpress.Utils.ImageCollection).Images[licenseTreeNode.ImageIndex];
                 var labels = new List<IxridexLabelControl>();
 
                 // A row with children, such as a family, gets one headed label per leaf child. A
@@ -597,8 +596,8 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
                 {
                     foreach (var item in node.Nodes.Where(treeListNode => !treeListNode.HasChildren))
                     {
-                        var tree = GetTreeNode(item);
-                        labels.Add(CreateLabelForInfoPopup(tree.Name, tree));
+                        var childNode = GetTreeNode(item);
+                        labels.Add(CreateLabelForInfoPopup(childNode.Name, childNode));
                     }
                 }
                 else

@@ -111,7 +111,7 @@ namespace NationalInstruments.LicenseManagement.LicenseManager.View
 
         private static IEnumerable<ICustomField> GetEditedFields(IEnumerable<KeyValuePair<ICustomField, TextBox>> boxes)
         {
-            return boxes.Select(pair => (ICustomField)new EditedField(pair.Key, pair.Value.Text)).ToList();
+            return boxes.Select(pair => new EditedField(pair.Key, pair.Value.Text)).ToList();
         }
 
         /// <summary>

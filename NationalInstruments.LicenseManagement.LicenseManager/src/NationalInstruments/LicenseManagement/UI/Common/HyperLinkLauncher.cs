@@ -17,13 +17,13 @@ namespace NationalInstruments.LicenseManagement.UI.Common
             UriBuilder uriBuilder = new UriBuilder(new Uri(url));
             if (addProdRefQueryParameter)
             {
-                NameValueCollection qscoll = HttpUtility.ParseQueryString(uriBuilder.Query);
+                NameValueCollection queryParameters = HttpUtility.ParseQueryString(uriBuilder.Query);
                 // A link that already has a productref keeps its own value and never gets a second
                 // one.
-                if (!qscoll.AllKeys.Contains("productref"))
+                if (!queryParameters.AllKeys.Contains("productref"))
                 {
-                    qscoll.Add("productref", "565898");
-                    uriBuilder.Query = qscoll.ToString();
+                    queryParameters.Add("productref", "565898");
+                    uriBuilder.Query = queryParameters.ToString();
                 }
             }
             this.ProcessUtilsAdapter.LaunchUrl(uriBuilder.Uri.ToString());
