@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors
 
         public BaseEdit()
         {
-            properties = EditorRegistrationInfoItem();
+            properties = CreateRepositoryItem();
             properties.OwnerEdit = this;
             properties.PropertiesChanged += (sender, e) => OnPropertiesChanged();
         }
@@ -168,7 +168,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        private RepositoryItem EditorRegistrationInfoItem()
+        private RepositoryItem CreateRepositoryItem()
         {
             var info = Registrator.EditorRegistrationInfo.Default.Editors[EditorTypeName];
             return info != null ? info.CreateRepositoryItem() : new RepositoryItemTextEdit();

@@ -314,8 +314,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         internal void CalcText(Graphics graphics, string text)
         {
             LaidOutText = text;
-            var mode = OwnerControl.RealAutoSizeMode;
-            StringInfo = Calculate(graphics, text, TextRect, mode == LabelAutoSizeMode.Vertical);
+            StringInfo = Calculate(graphics, text, TextRect, OwnerControl.RealAutoSizeMode == LabelAutoSizeMode.Vertical);
             // Text taller than a fixed label's text area moves up into the padding rather than being cut.
             int overflow = StringInfo.Bounds.Bottom - OwnerControl.ClientRectangle.Bottom;
             if (overflow > 0)
@@ -383,8 +382,7 @@ namespace DevExpress.XtraEditors.ViewInfo
                 return;
             }
             var space = ImageSpace();
-            var align = OwnerControl.ImageAlignToText;
-            string name = align.ToString();
+            string name = OwnerControl.ImageAlignToText.ToString();
             if (IsImageBeside())
             {
                 bool right = name.StartsWith("Right", StringComparison.Ordinal);

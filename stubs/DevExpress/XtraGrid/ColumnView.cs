@@ -306,9 +306,8 @@ namespace DevExpress.XtraGrid.Views.Base
             IOrderedEnumerable<int> sorted = null;
             foreach (var sortInfo in SortInfo.Where(item => item.SortOrder != ColumnSortOrder.None && item.Column != null))
             {
-                var info = sortInfo;
-                Func<int, object> key = index => GetSortValue(index, info.Column);
-                bool descending = info.SortOrder == ColumnSortOrder.Descending;
+                Func<int, object> key = index => GetSortValue(index, sortInfo.Column);
+                bool descending = sortInfo.SortOrder == ColumnSortOrder.Descending;
                 sorted = sorted == null
                     ? (descending ? order.OrderByDescending(key, ValueComparer.Instance) : order.OrderBy(key, ValueComparer.Instance))
                     : (descending ? sorted.ThenByDescending(key, ValueComparer.Instance) : sorted.ThenBy(key, ValueComparer.Instance));

@@ -790,8 +790,7 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
         protected internal override bool OnMouseMove(MouseEventArgs e)
         {
             var hit = View.CalcHitInfo(e.Location);
-            var hot = hit.RowHandle == ColumnView.InvalidRowHandle ? hit.Column : null;
-            SetHotColumn(hot);
+            SetHotColumn(hit.RowHandle == ColumnView.InvalidRowHandle ? hit.Column : null);
             return false;
         }
 

@@ -78,8 +78,7 @@ namespace DevExpress.Utils.Menu
                 {
                     continue;
                 }
-                var menuItem = item;
-                var stripItem = new ToolStripMenuItem(item.Caption, item.Image, (sender, e) => menuItem.PerformClick())
+                var stripItem = new ToolStripMenuItem(item.Caption, item.Image, (sender, e) => item.PerformClick())
                 {
                     Enabled = item.Enabled
                 };

@@ -235,8 +235,7 @@ namespace DevExpress.XtraBars.Ribbon
                             Tag = group
                         };
                         button.FlatAppearance.BorderSize = 0;
-                        var current = link;
-                        button.Click += (sender, e) => current.Item.PerformClick(current);
+                        button.Click += (sender, e) => link.Item.PerformClick(link);
                         UpdateButton(link.Item, button);
                         buttons.Add(Tuple.Create(link, button));
                         Controls.Add(button);

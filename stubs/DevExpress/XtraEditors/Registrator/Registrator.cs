@@ -73,8 +73,7 @@ namespace DevExpress.XtraEditors.Registrator
             var existing = this[item.Name];
             if (existing != null)
             {
-                int existingIndex = IndexOf(existing);
-                SetItem(existingIndex, item);
+                SetItem(IndexOf(existing), item);
                 return;
             }
             base.InsertItem(index, item);

@@ -81,8 +81,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         /// <summary>The text laid out in the text bounds.</summary>
         public StringInfo CalcText(Graphics graphics)
         {
-            var options = PaintAppearance.TextOptions;
-            return StringPainter.Default.Calculate(graphics, PaintAppearance, options, DisplayText, TextRect, AllowHtmlString);
+            return StringPainter.Default.Calculate(graphics, PaintAppearance, PaintAppearance.TextOptions, DisplayText, TextRect, AllowHtmlString);
         }
     }
 
