@@ -18,10 +18,10 @@ using Xunit;
 namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
 {
     /// <summary>
-    /// One test per job of the License Manager window, on a store written by hand, with the main
+    /// One test per task of the License Manager window, on a store written by hand, with the main
     /// form built as Program builds it.
     /// </summary>
-    public class LicenseManagerJobTests
+    public class FrmMainTests
     {
         private class ShowingApplication : IApplicationAdapter
         {
@@ -30,14 +30,14 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
             public void Exit() { }
         }
 
-        private static void WithMainForm(Action<FrmMain> job)
+        private static void WithMainForm(Action<FrmMain> test)
         {
             UiThread.Run(() =>
             {
                 using (var adapter = new FrmMainAdapterFactory().Create())
                 {
                     adapter.InnerFrmMain.Show();
-                    job(adapter.InnerFrmMain);
+                    test(adapter.InnerFrmMain);
                     adapter.InnerFrmMain.Close();
                 }
             });

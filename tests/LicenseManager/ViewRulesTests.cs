@@ -6,6 +6,7 @@ using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.LicenseManager.Common;
 using NationalInstruments.LicenseManagement.LicenseManager.View;
 using NationalInstruments.LicenseManagement.UI.Common;
+using NationalInstruments.LicenseManagement.UI.Controls;
 using Xunit;
 using Version = NationalInstruments.LicenseManagement.ClientInteraction.Version;
 
@@ -194,7 +195,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
         public void TextNodeHasNoImageNoTooltipNoModel()
         {
             var node = new TreeNode(null, "Product");
-            Assert.Equal(-10000, node.ImageIndex);
+            Assert.Equal(IxridexTreeList.ImageIndexNoImage, node.ImageIndex);
             Assert.Null(node.ImageTooltip);
             Assert.Null(node.Model);
             Assert.Same(node, node.Id);
@@ -217,7 +218,7 @@ namespace NationalInstruments.LicenseManagement.Tests.LicenseManager
             Assert.True(unusable.ImageIndex >= 0);
             Assert.Equal("Expired", unusable.ImageTooltip);
             // A row without a status has no image.
-            Assert.Equal(-10000, create(null, null).ImageIndex);
+            Assert.Equal(IxridexTreeList.ImageIndexNoImage, create(null, null).ImageIndex);
 
             var future = new DateTimeOffset(2099, 3, 4, 0, 0, 0, TimeSpan.Zero);
             var evaluation = create(LicensingStatus.Evaluation, future);
