@@ -276,7 +276,7 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
                     // Lookarounds keep matches outside markup tags so the inserted tag never
                     // splits an existing one.
                     string regex = StringUtils.FormatInternal("(?!<<[^>]*)(?<FirstMatch>{0})(?![^<]*>)", Regex.Escape(findMatchedText));
-                    string replace = Localizer.Format("<backcolor=#{0:x}>${{FirstMatch}}</backcolor>", new object[] {LookAndFeelHelper.GetHighlightSearchAppearance(UserLookAndFeel.Default, true).BackColor.ToArgb()});
+                    string replace = Localizer.Format("<backcolor=#{0:x}>${{FirstMatch}}</backcolor>", LookAndFeelHelper.GetHighlightSearchAppearance(UserLookAndFeel.Default, true).BackColor.ToArgb());
                     // Replaces only the first case-insensitive match, wrapping it in a background
                     // color tag with the skin's search highlight color.
                     e.Value = new Regex(regex, RegexOptions.IgnoreCase).Replace(displayText, replace, 1);
