@@ -107,7 +107,6 @@ namespace DevExpress.XtraEditors
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            ViewInfo.OnBeginPaint();
             ViewInfo.CalcViewInfo(e.Graphics);
             using (var cache = new GraphicsCache(e.Graphics))
             {

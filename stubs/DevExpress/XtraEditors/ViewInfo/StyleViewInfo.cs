@@ -28,11 +28,6 @@ namespace DevExpress.XtraEditors.ViewInfo
             get { return OwnerControl.Text; }
         }
 
-        /// <summary>Called as a paint begins, before the layout.</summary>
-        protected internal virtual void OnBeginPaint()
-        {
-        }
-
         public virtual void CalcViewInfo(Graphics graphics)
         {
             var r = OwnerControl.ClientRectangle;
